@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Spawns a spark effect at the first contact point whenever an object tagged Player hits this
+/// collider, and removes it one second later.
+/// </summary>
+public class GenrateSprakes : MonoBehaviour {
+	public GameObject sparks;
+	GameObject temp;
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnCollisionEnter(Collision collision)
+	{
+		if (collision.gameObject.tag == "Player")
+		{
+			ContactPoint contact = collision.contacts[0];
+			Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
+			Vector3 pos = contact.point;
+			// Only the contact position is used; the computed rotation is ignored and the effect
+			// spawns unrotated.
+			temp = Instantiate(sparks, new Vector3(pos.x,pos.y,pos.z) , Quaternion.identity) as GameObject;
+            StartCoroutine("off");
+
+        }
+		
+	}
+    IEnumerator off()
+    {
+        yield return new WaitForSeconds(1);
+        Destroy(temp);
+        StopCoroutine("timerCount");
+    }
+
+}
