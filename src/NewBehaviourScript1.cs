@@ -374,7 +374,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
             }
             else if(PlayerPrefs.GetInt("car1pos")==3)
             {
-                if(PlayerPrefs.GetInt("PowerBoat2pos")==1)
+                if(PlayerPrefs.GetInt("car2pos")==1)
                 {
                     PlayerPrefs.SetInt("playerpos", 2);
                     PlayerPrefs.SetInt("car2pos", 1);
@@ -452,6 +452,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
             oh = 1;
             // Unlocks the next level by storing the current level plus one.
             PlayerPrefs.SetInt("level", coding.levelClicked + 1);
+            postStarData();
             Debug.Log("Code worked ");            
             if (coding.levelClicked == 9)
             {

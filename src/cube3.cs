@@ -138,6 +138,7 @@ public class cube3 : MonoBehaviour {
 					h = 1;
 						}
 						Debug.Log("right way");
+						wrongWay = false;
 					if(gameObject.name == "33"){
 							if(PlayerPrefs.GetInt("only")==1){
 	 							gamefinishScripts.lap++;

@@ -162,6 +162,7 @@ public class menu : MonoBehaviour
 		case "startgame":
 		startPnl.SetActive(true);
 			mainscr.SetActive(false);
+			loadlevel();
 			break;
 		// The start2 object must be named "startgame2" to reach this case.
 		case "startgame2":
