@@ -105,8 +105,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		public Animation animation { get { return gameObject.GetComponent<Animation> (); } }
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
 
@@ -244,13 +242,13 @@ namespace UnityEngine
 		/// <summary>Degrees; applied z first, then x, then y.</summary>
 		public static Quaternion Euler (float x, float y, float z)
 		{
-			return Axis (0, y) * Axis (1, x) * Axis (2, z);
+			return Turn (y, 0, 1, 0) * Turn (x, 1, 0, 0) * Turn (z, 0, 0, 1);
 		}
 
-		static Quaternion Axis (int axis, float degrees)
+		static Quaternion Turn (float degrees, float ax, float ay, float az)
 		{
-			float h = degrees * (float)Math.PI / 360f, s = (float)Math.Sin (h);
-			return new Quaternion (axis == 1 ? s : 0, axis == 0 ? s : 0, axis == 2 ? s : 0, (float)Math.Cos (h));
+			double half = degrees * Math.PI / 360, s = Math.Sin (half);
+			return new Quaternion ((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos (half));
 		}
 
 		/// <summary>The shortest turn that takes the direction from onto to.</summary>
@@ -355,7 +353,7 @@ namespace UnityEngine
 	public class Renderer : Behaviour { }
 	public class Collider : Behaviour { }
 	public class BoxCollider : Collider { }
-	public class TextMesh : Component { public string text; }
+	public class TextMesh : Component { }
 	public class AnimationClip : Object { }
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
@@ -441,6 +439,7 @@ namespace UnityEngine
 			time = frame = 0;
 			quit = false;
 			Time.timeScale = AudioListener.volume = 1;
+			Screen.sleepTimeout = 0;
 			Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 			Input.keys.Clear ();
 			Input.axes.Clear ();
