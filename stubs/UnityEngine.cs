@@ -511,7 +511,11 @@ namespace UnityEngine
 		{
 			overlaps.RemoveAll (p => p[0] == a && p[1] == b);
 			if (enter) overlaps.Add (new[] { a, b });
-			string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
+			Overlap (a, b, enter ? "OnTriggerEnter" : "OnTriggerExit");
+		}
+
+		static void Overlap (GameObject a, GameObject b, string message)
+		{
 			Send (a, message, b.GetComponent<Collider> ());
 			Send (b, message, a.GetComponent<Collider> ());
 		}
@@ -549,10 +553,8 @@ namespace UnityEngine
 			Phase (null);
 			if (Time.timeScale > 0) {
 				Phase ("FixedUpdate");
-				foreach (GameObject[] p in overlaps.ToList ().Where (p => p[0].activeInHierarchy && p[1].activeInHierarchy)) {
-					Send (p[0], "OnTriggerStay", p[1].GetComponent<Collider> ());
-					Send (p[1], "OnTriggerStay", p[0].GetComponent<Collider> ());
-				}
+				foreach (GameObject[] p in overlaps.ToList ().Where (p => p[0].activeInHierarchy && p[1].activeInHierarchy))
+					Overlap (p[0], p[1], "OnTriggerStay");
 			}
 			Phase ("Update");
 			foreach (Routine r in routines.ToList ())
