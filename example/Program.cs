@@ -38,8 +38,6 @@ public static class Program
 	/// <summary>Acts on one typed line; returns the frames to play after it.</summary>
 	static int Do (string[] w, TextWriter output)
 	{
-		GameObject a = w.Length > 1 ? GameObject.Find (w[1]) : null;
-		GameObject b = w.Length > 2 ? GameObject.Find (w[2]) : null;
 		switch (w[0]) {
 		case "wait":
 			return (int)Math.Round (Number (w[1]) / Engine.FrameLength);
@@ -56,6 +54,8 @@ public static class Program
 			Input.acceleration = new Vector3 (Number (w[1]), 0, 0);
 			return 1;
 		}
+		GameObject a = w.Length > 1 ? GameObject.Find (w[1]) : null;
+		GameObject b = w.Length > 2 ? GameObject.Find (w[2]) : null;
 		if (a == null || (w.Length > 2 && b == null)) {
 			output.WriteLine ("no active object " + (a == null ? w.ElementAtOrDefault (1) : w[2]));
 			return 1;
