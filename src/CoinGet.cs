@@ -19,11 +19,11 @@ public class CoinGet : MonoBehaviour
 
 	/// <summary>
 	/// Adds 10 to score and flags AddCoin. The coin hides at once so the effect can play, then both
-	/// are destroyed after 1 s.
+	/// are destroyed after 1 s; a hidden coin is already taken.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player" && gameObject.renderer.enabled)
 		{
 			NewBehaviourScript1.score+= 10;
 			UnityEngine.PlayerPrefs.SetInt("AddCoin", 1);

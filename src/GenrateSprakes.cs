@@ -27,12 +27,12 @@ public class GenrateSprakes : MonoBehaviour {
 			// Only the contact position is used; the computed rotation is ignored and the effect
 			// spawns unrotated.
 			temp = Instantiate(sparks, new Vector3(pos.x,pos.y,pos.z) , Quaternion.identity) as GameObject;
-            StartCoroutine("off");
+            StartCoroutine("off", temp);
 
         }
 		
 	}
-    IEnumerator off()
+    IEnumerator off(GameObject temp)
     {
         yield return new WaitForSeconds(1);
         Destroy(temp);

@@ -86,7 +86,11 @@ public class NewBehaviourScript1 : MonoBehaviour {
         // upper bound, so car1 gets 80–119 and car2 gets 50–79.
         car1.GetComponent<SmartAICar2_3>().maxSpeed = Random.Range(80, 120);
         car2.GetComponent<SmartAICar2_3>().maxSpeed = Random.Range(50, 80);
-        coding.levelClicked = 1;
+        // The next-level and reload buttons set "reload" and keep the level; any other start is
+        // level 1.
+        if (PlayerPrefs.GetInt("reload") == 0)
+            coding.levelClicked = 1;
+        PlayerPrefs.SetInt("reload", 0);
         lapstxt.text = "0/3";     
         
         // Stored camera follow distance and height, which are overwritten at every race start.
@@ -209,8 +213,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
                 PlayerPrefs.SetInt("reload", 1);
 
                 Time.timeScale = 1;
-                // The level counter is static and is only set back to 1 in Start, which happens on
-                // the next race scene.
+                // The level counter is static, and the "reload" key above keeps Start from setting
+                // it back to 1.
                 coding.levelClicked++;
                 Debug.Log("level clicked :" + coding.levelClicked);
                 Application.LoadLevel("loadingPage");
@@ -424,7 +428,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
             Player1Time.text = "AI PowerBoat_1 Rank " + PlayerPrefs.GetInt("car1pos");
             if (PlayerPrefs.GetInt("playerpos") == 3)
             {
-                Player2Time.text = "AI PowerBoat_2 Rank 2";
+                Player2Time.text = "AI PowerBoat_2 Rank " + PlayerPrefs.GetInt("car2pos");
             }
             else
             {
@@ -433,7 +437,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
             StopAllCoroutines();
                            
             // hscore only changes when the new time is larger. The first finish seeds both hscore
-            // and hscore2.
+            // and hscore2; a later one stores a time above hscore2.
             if (PlayerPrefs.GetFloat("hscore") < a)
             {
                 if(PlayerPrefs.GetInt("FirstTime")==0)
@@ -443,15 +447,16 @@ public class NewBehaviourScript1 : MonoBehaviour {
                     PlayerPrefs.SetInt("FirstTime", 1);
                     
                 }
-                else if(PlayerPrefs.GetFloat("hscore")<PlayerPrefs.GetFloat("hscore2"))
+                else if(PlayerPrefs.GetFloat("hscore2")<a)
                 {                    
                     PlayerPrefs.SetFloat("hscore", a);
                 }
             }
             
             oh = 1;
-            // Unlocks the next level by storing the current level plus one.
-            PlayerPrefs.SetInt("level", coding.levelClicked + 1);
+            // Unlocks the next level by storing the current level plus one, unless a later one is
+            // already unlocked.
+            PlayerPrefs.SetInt("level", Mathf.Max(PlayerPrefs.GetInt("level"), coding.levelClicked + 1));
             postStarData();
             Debug.Log("Code worked ");            
             if (coding.levelClicked == 9)

@@ -23,12 +23,12 @@ public class TimeGet : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player" && gameObject.renderer.enabled)
 		{
             Debug.Log("Collision Enter");
             NewBehaviourScript1.baseTime += 25;
-            // Only the renderer is hidden; the collider stays active until the object is
-            // destroyed, so re-entering within that second adds another 25 seconds.
+            // Only the renderer is hidden, and a hidden pickup is already taken, so re-entering
+            // within that second adds nothing.
             gameObject.renderer.enabled = false;
             temp =  Instantiate(effect, transform.position, Quaternion.identity) as GameObject;
 			StartCoroutine ("off");		

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level being raced; the race sets it at its start and the next-level button moves it on.
+/// The level being raced; a race started from the menus sets it to 1 and the next-level button
+/// moves it on.
 /// </summary>
 public class coding : MonoBehaviour {
 	public static int levelClicked = 1;

@@ -121,7 +121,7 @@ public class loadingScript : MonoBehaviour {
 		
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			AdmobVNTISInterstitialObject = (AdmobVNTIS_Interstitial)GameObject.Find("AdmobVNTISInterstitialObject").GetComponent("AdmobVNTIS_Interstitial");
+			AdmobVNTISInterstitialObject = (AdmobVNTIS_Interstitial)GameObject.Find("AdmobVNTISInterstitialObject")?.GetComponent("AdmobVNTIS_Interstitial");
 					
 			if(AdmobVNTISInterstitialObject!=null)
 			{

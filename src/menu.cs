@@ -13,6 +13,7 @@ public class menu : MonoBehaviour
 	public GameObject soundBtn , musicBtn , vibrateBtn;
 	public GameObject bgSnd;
 	public GameObject mainscr;
+	Vector3[] startPos;
 
 
 	void Start () 
@@ -60,6 +61,14 @@ public class menu : MonoBehaviour
 	}
 
 	void setItween(){
+		// The buttons' earlier tweens end and the buttons go back to where the scene put them, so
+		// every call starts the same moves.
+		GameObject[] moved = {startgame, moregames, help, exit, setting, levelback, levelmoregame, settingback, settingmoregames, helpback, helpmoregame};
+		if(startPos == null) startPos = System.Array.ConvertAll(moved, b => b.transform.position);
+		for(int i=0;i<moved.Length;i++){
+			iTween.Stop(moved[i]);
+			moved[i].transform.position = startPos[i];
+		}
 		// Each menu button drifts to world x -0.3 over 4 s after a 1 s delay, then ping-pongs back
 		// and forth forever.
 		iTween.MoveTo(startgame, iTween.Hash("x",-.3 , "time",4 , "delay",1, "onupdate", "myUpdateFunction", "looptype",iTween.LoopType.pingPong));
@@ -67,8 +76,8 @@ public class menu : MonoBehaviour
 		iTween.MoveTo(help, iTween.Hash("x",-.3, "time",4 , "delay",1 , "onupdate", "myUpdateFunction", "looptype",iTween.LoopType.pingPong)); 
 		iTween.MoveTo(exit, iTween.Hash("x",-.3, "time",4 , "delay",1 , "onupdate", "myUpdateFunction", "looptype",iTween.LoopType.pingPong)); 
 		iTween.MoveTo(setting, iTween.Hash("x",-.3, "time",4 , "delay",1 , "onupdate", "myUpdateFunction", "looptype",iTween.LoopType.pingPong));
-		// MoveBy is relative to the current position, so every call to setItween shifts these
-		// button pairs another 2.6 units.
+		// MoveBy is relative to the current position, so these button pairs move 2.6 units from
+		// where the scene put them.
 		iTween.MoveBy(levelback, iTween.Hash("x",-2.6, "time",2.8f )); 
 		iTween.MoveBy(levelmoregame, iTween.Hash("x",2.6,  "time",2.8f)); 
 		iTween.MoveBy(settingback, iTween.Hash("x",-2.6 , "time",2.9f)); 
@@ -161,6 +170,7 @@ public class menu : MonoBehaviour
 		switch (obj.gameObject.name) {
 		case "startgame":
 		startPnl.SetActive(true);
+			levelPnl.SetActive(true);
 			mainscr.SetActive(false);
 			loadlevel();
 			break;

@@ -138,6 +138,12 @@ namespace UnityEngine
 			Run (methodName, (IEnumerator)Engine.Call (this, methodName));
 		}
 
+		/// <summary>The same, with the coroutine's one argument.</summary>
+		public void StartCoroutine (string methodName, object value)
+		{
+			Run (methodName, (IEnumerator)Engine.Call (this, methodName, value));
+		}
+
 		public void StopCoroutine (string methodName)
 		{
 			Engine.routines.RemoveAll (r => r.owner == this && r.name == methodName);
@@ -384,6 +390,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 	}
 
 	public class WaitForSeconds

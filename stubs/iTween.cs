@@ -1,4 +1,4 @@
-// Stand-in for the iTween animation package: MoveTo, MoveBy (x) and RotateBy (z), with time or
+// Stand-in for the iTween animation package: MoveTo, MoveBy (x), RotateBy (z) and Stop, with time or
 // speed, delay and a ping-pong loop; no easing. Each tween is a component that moves its object a
 // little each frame, on scaled time, and leaves when it is done.
 using System;
@@ -31,6 +31,9 @@ public class iTween : MonoBehaviour
 
 	/// <summary>By z whole turns.</summary>
 	public static void RotateBy (GameObject target, Hashtable args) { Add (target, args, true, true); }
+
+	/// <summary>Ends the object's tweens where they stand.</summary>
+	public static void Stop (GameObject target) { target.components.RemoveAll (c => c is iTween); }
 
 	static void Add (GameObject target, Hashtable args, bool rotate, bool relative)
 	{

@@ -92,14 +92,16 @@ public class MenuTests : Game
 	[Fact]
 	public void MainMenuDriftsAndListsTheLevels ()
 	{
-		string[] shows = Shows (Play (ToMenu + "wait 3\nshow\nclick startgame\nshow\nclick mainmenu\nwait 0.1\nclick startgame\nclick startgame2"));
+		string[] shows = Shows (Play (ToMenu + "wait 3\nshow\nclick help\nclick helpPnl/back\nclick help\nwait 2.3\nshow\nclick helpPnl/back\nclick startgame\nshow\nclick mainmenu\nwait 0.1\nclick startgame\nclick startgame2"));
 		Assert.Contains ("startgame (-56.7, 200, 0)", shows[0]);
-		Assert.Null (Line (shows[1], "mainscr"));
-		Assert.Contains ("lvltxt \"LEVEL 1\"", shows[1]);
-		Assert.Contains ("8 (2400, 0, 0)", shows[1]);
-		Assert.Contains ("lvltxt \"LEVEL 9\"", shows[1]);
-		Assert.Contains ("back (-", Line (shows[1], "back"));
-		Assert.EndsWith ("load menu\nload loadingPage\n", shows[1]);
+		// Each back starts the slide again from where the scene put the buttons.
+		Assert.Contains ("back (-936, 0, 0)", shows[1]);
+		Assert.Null (Line (shows[2], "mainscr"));
+		Assert.Contains ("lvltxt \"LEVEL 1\"", shows[2]);
+		Assert.Contains ("8 (2400, 0, 0)", shows[2]);
+		Assert.Contains ("lvltxt \"LEVEL 9\"", shows[2]);
+		Assert.Contains ("back (-", Line (shows[2], "back"));
+		Assert.EndsWith ("load menu\nload loadingPage\n", shows[2]);
 	}
 
 	[Fact]

@@ -82,7 +82,7 @@ public class RaceTests : Game
 	public void CoinGoesToThePlayerOnly ()
 	{
 		int score = NewBehaviourScript1.score;
-		string[] shows = Shows (Play (ToRace + "enter car1 coin\nshow\nenter car coin\nshow\nwait 1.1\nshow"));
+		string[] shows = Shows (Play (ToRace + "enter car1 coin\nshow\nenter car coin\nenter car coin\nshow\nwait 1.1\nshow"));
 		Assert.Equal ("coin (30, 0, 0)", Line (shows[0], "coin").Trim ());
 		Assert.Equal (score + 10, NewBehaviourScript1.score);
 		Assert.Contains ("coin (30, 0, 0) Renderer off", shows[1]);
@@ -107,7 +107,7 @@ public class RaceTests : Game
 	[Fact]
 	public void HittingTheRailMakesSparksForASecond ()
 	{
-		string[] shows = Shows (Play (ToRace + "collide car rail\nshow\nwait 1.1\nshow"));
+		string[] shows = Shows (Play (ToRace + "collide car rail\nshow\ncollide car rail\nwait 1.1\nshow"));
 		Assert.Contains ("sparks (25, 0, 5)", shows[0]);
 		Assert.Null (Line (shows[1], "sparks"));
 	}
@@ -196,8 +196,10 @@ public class RaceTests : Game
 		Assert.EndsWith ("load loadingPage\n", shows[0]);
 		Assert.Equal (1, Time.timeScale);
 
+		// A replay keeps the later level unlocked, and its larger time is the new best.
+		PlayerPrefs.SetInt ("level", 5);
 		Play (ToRace + Lap + Lap + Lap);
-		Assert.Equal (time, PlayerPrefs.GetFloat ("hscore"));
+		Assert.Equal ((5, (float)NewBehaviourScript1.baseTime), (PlayerPrefs.GetInt ("level"), PlayerPrefs.GetFloat ("hscore")));
 	}
 
 	[Fact]
