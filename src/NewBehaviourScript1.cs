@@ -46,7 +46,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
     public UILabel Coins;
     public UILabel BestTime;
     public UILabel Player1Time, Player2Time, Player1Coins, Player2Coins;
-    private float times;
+    private float startTime;
     private int h = 400;
  
     public GameObject soundoffBtn, soundonBtn;
@@ -56,9 +56,9 @@ public class NewBehaviourScript1 : MonoBehaviour {
     private int x1;
     public GameObject Restart;
 
-    private int oh = 0;
-    private AdmobVNTIS x;
-    private AdmobVNTIS_Interstitial y;
+    private int finishShown = 0;
+    private AdmobVNTIS banner;
+    private AdmobVNTIS_Interstitial interstitial;
     public GameObject pos1, pos2, pos3;
     // Use this for initialization
     void Start ()
@@ -81,7 +81,6 @@ public class NewBehaviourScript1 : MonoBehaviour {
         
         PlayerPrefs.SetInt("AddCoin", 0);
 
-        int x = 0;
         // AI top speeds are re-rolled each race; the int overload of Random.Range excludes the
         // upper bound, so car1 gets 80–119 and car2 gets 50–79.
         car1.GetComponent<SmartAICar2_3>().maxSpeed = Random.Range(80, 120);
@@ -98,7 +97,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
         PlayerPrefs.SetFloat("height", 3.91f);
         cointxt.text = "0";
         PlayerPrefs.SetInt("score", 0);        
-        oh = 0;
+        finishShown = 0;
 
         // snd 0 means muted; any other value, including a missing key read as 0, decides the
         // initial volume and which toggle button is visible.
@@ -118,8 +117,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
         // running on Android.
         if (Application.platform == RuntimePlatform.Android)
         {
-            this.x = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
-            this.x.showBanner();           
+            banner = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
+            banner.showBanner();           
         }
 
         PlayerPrefs.SetInt("comp",2);        
@@ -133,28 +132,28 @@ public class NewBehaviourScript1 : MonoBehaviour {
         UIEventListener.Get(soundoffBtn).onClick += OnButtonClk;
         UIEventListener.Get(soundonBtn).onClick += OnButtonClk;
         UIEventListener.Get(Restart).onClick += OnButtonClk;
-        // times takes the clock value from the moment the race starts and is not updated
+        // startTime takes the clock value from the moment the race starts and is not updated
         // afterwards.
-        times = baseTime;
+        startTime = baseTime;
         StartCoroutine("timerCount");        
     }
     /// <summary>
     /// Puts the car back at the spawn point of the most recently passed checkpoint, using a fixed
-    /// heading for each point; data values above 2 leave the car where it is.
+    /// heading for each point; checkpointsPassed values above 2 leave the car where it is.
     /// </summary>
     void resetPlayer()
     {
-        if(PatterCheck.data == 0)
+        if(PatterCheck.checkpointsPassed == 0)
         {
             car.transform.localPosition = new Vector3(pos1.transform.localPosition.x, pos1.transform.localPosition.y, pos1.transform.localPosition.z);
             car.transform.localRotation = Quaternion.Euler(0f, -43.7536f, 0f);
         }
-       else if (PatterCheck.data == 1)
+       else if (PatterCheck.checkpointsPassed == 1)
         {
             car.transform.localPosition = new Vector3(pos2.transform.localPosition.x, pos2.transform.localPosition.y, pos2.transform.localPosition.z);
             car.transform.localRotation = Quaternion.Euler(0f, 80.88193f, 0f);
         }
-       else if (PatterCheck.data == 2)
+       else if (PatterCheck.checkpointsPassed == 2)
         {
             car.transform.localPosition = new Vector3(pos3.transform.localPosition.x, pos3.transform.localPosition.y, pos3.transform.localPosition.z);
             car.transform.localRotation = Quaternion.Euler(0f, -137.828f, 0f);
@@ -251,7 +250,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
         }
 
         
-        float time = times;
+        float time = startTime;
         int roundingTime = Mathf.RoundToInt(time);
             
         string stars = string.Empty;
@@ -413,9 +412,9 @@ public class NewBehaviourScript1 : MonoBehaviour {
             popup.SetActive(false);
         }
 
-        // Once three checkpoints are passed the race is finished; oh keeps this block to a single
-        // run per race.
-        if (PatterCheck.data >= 3 && oh == 0)
+        // Once three checkpoints are passed the race is finished; finishShown keeps this block to a
+        // single run per race.
+        if (PatterCheck.checkpointsPassed >= 3 && finishShown == 0)
         {
             float a = baseTime;
             odometer2.SetActive(false);
@@ -453,7 +452,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
                 }
             }
             
-            oh = 1;
+            finishShown = 1;
             // Unlocks the next level by storing the current level plus one, unless a later one is
             // already unlocked.
             PlayerPrefs.SetInt("level", Mathf.Max(PlayerPrefs.GetInt("level"), coding.levelClicked + 1));

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Tracks how many checkpoints have been passed, in data, and enables the next checkpoint as that
-/// count advances.
+/// Counts the checkpoints passed in checkpointsPassed and enables the next checkpoint as that count
+/// advances.
 /// </summary>
 public class PatterCheck : MonoBehaviour
 {
@@ -14,13 +14,13 @@ public class PatterCheck : MonoBehaviour
     public GameObject lastPoint;
 	public GameObject checkPoint1,checkPoint2,checkPoint3;
 
-    public static int data;
+    public static int checkpointsPassed;
     // Use this for initialization
     void Start ()
     {
-        // data is static, so it has to be cleared here or a previous race's progress would carry
-        // over into the next scene.
-        data = 0;
+        // checkpointsPassed is static, so it has to be cleared here or a previous race's progress
+        // would carry over into the next scene.
+        checkpointsPassed = 0;
         pattern1 = false;
         pattern2 = true;
         pattern3 = false;
@@ -37,11 +37,11 @@ public class PatterCheck : MonoBehaviour
 	void LateUpdate ()
     {
         // Checkpoints are only ever switched on here, never off again.
-        if (data == 1)
+        if (checkpointsPassed == 1)
         {
             checkPoint2.SetActive(true);
         }
-        else if (data == 2)
+        else if (checkpointsPassed == 2)
         {
             checkPoint3.SetActive(true);
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Writes the player and AI ranks to PlayerPrefs from cube3.car1 every frame.
+/// Writes the player and AI ranks to PlayerPrefs from cube3.leader every frame.
 /// </summary>
 public class checkingRank : MonoBehaviour
 {
@@ -27,9 +27,9 @@ public class checkingRank : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-       // Only car1 values 3 and 1 change the ranks; any other value leaves the last stored ranks
+       // Only leader values 3 and 1 change the ranks; any other value leaves the last stored ranks
        // as they are.
-       if(cube3.car1 ==3)
+       if(cube3.leader ==3)
         {
             PlayerPrefs.SetInt("car1pos",2);
             PlayerPrefs.SetInt("car2pos",3);
@@ -37,7 +37,7 @@ public class checkingRank : MonoBehaviour
             Debug.Log("Player pos 1");
         }
 
-        else if(cube3.car1==1)
+        else if(cube3.leader==1)
         {
             PlayerPrefs.SetInt("car1pos", 1);
             PlayerPrefs.SetInt("car2pos", 2);

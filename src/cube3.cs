@@ -9,9 +9,9 @@ public class cube3 : MonoBehaviour {
     public GameObject offColliderL1;
 	public static float angle;
 	public static bool nowreset;
-	int h;
-	int j, j1, j2;
-    public static int car1;
+	int rightWaySeen;
+	int car1In, car2In, playerIn;
+    public static int leader;
     public static bool wrongWay = false;
 
     // Use this for initialization
@@ -19,7 +19,7 @@ public class cube3 : MonoBehaviour {
         // The "only" key lets the lap counter on gate "33" advance just once; it is cleared after
         // the first right-way pass.
         PlayerPrefs.SetInt("only", 1); 
-		car1 = 0;
+		leader = 0;
 		nowreset = false;
         // Levels 1-2, 4-5 and 7-8 share one starting angle; levels 3, 6 and 9 use another.
         if (coding.levelClicked == 1 || coding.levelClicked == 4 || coding.levelClicked == 7)
@@ -46,19 +46,20 @@ public class cube3 : MonoBehaviour {
 				PatterCheck.pattern3 = true;				
 				// localRotation.y is the quaternion component, not an angle in degrees.
 				angle = transform.localRotation.y;
-			// j2, j and j1 make each car count toward rank only once per pass; they reset on exit.
-			if(j2 == 0){
+			// playerIn, car1In and car2In make each car count toward rank only once per pass; they
+			// reset on exit.
+			if(playerIn == 0){
 				checkingRank.playercheck ++;
-				j2 = 1;
+				playerIn = 1;
 			}
 
-            // car1 stays at the first value set: 3 if the player reaches gate "31" first, 1 if an
+            // leader stays at the first value set: 3 if the player reaches gate "31" first, 1 if an
             // AI car does.
             if(gameObject.name == "31")
             {
-                if(car1==0)
+                if(leader==0)
                 {
-                    car1 = 3;
+                    leader = 3;
                 }
                 
             }
@@ -70,32 +71,32 @@ public class cube3 : MonoBehaviour {
         {
             if (gameObject.name == "31")
             {
-                if (car1 == 0)
+                if (leader == 0)
                 {
-                    car1 = 1;
+                    leader = 1;
                 }
             }
 
-            if (j == 0)
+            if (car1In == 0)
             {
                 checkingRank.aichecP1++;
-                j = 1;
+                car1In = 1;
             }
         }
 
         if (other.gameObject.name == "car2")
         {
-            if (j1 == 0)
+            if (car2In == 0)
             {
                 checkingRank.aichecP2++;
-                j1 = 1;
+                car2In = 1;
             }
 
             if (gameObject.name == "31")
             {
-                if (car1 == 0)
+                if (leader == 0)
                 {
-                    car1 = 1;
+                    leader = 1;
                 }
                 
             }
@@ -111,16 +112,16 @@ public class cube3 : MonoBehaviour {
 			Debug.Log("patter 3 is " + PatterCheck.pattern3);
 			checkit();
 		ptChk.GetComponent<PatterCheck>().lastPoint.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z) ;
-		j2 = 0;
+		playerIn = 0;
 		}
 
         if (other.gameObject.name == "car1")
         {
-            j = 0;
+            car1In = 0;
         }
         if (other.gameObject.name == "car2")
         {
-            j1 = 0;
+            car2In = 0;
         }
     }
 
@@ -132,10 +133,10 @@ public class cube3 : MonoBehaviour {
 		if(PatterCheck.pattern3){
 		 if(!PatterCheck.pattern2){
 				if(PatterCheck.pattern1){
-				// h makes nowreset go true only on the first right-way pass.
-				if(h == 0){
+				// rightWaySeen makes nowreset go true only on the first right-way pass.
+				if(rightWaySeen == 0){
 						nowreset = true;
-					h = 1;
+					rightWaySeen = 1;
 						}
 						Debug.Log("right way");
 						wrongWay = false;

@@ -30,8 +30,8 @@ public class gamefinishScripts : MonoBehaviour {
     void OnTriggerEnter(Collider other){
        
    if(other.gameObject.tag == "Player"){
-         PatterCheck.data ++;
-     Debug.Log("value is " + PatterCheck.data);
+         PatterCheck.checkpointsPassed ++;
+     Debug.Log("value is " + PatterCheck.checkpointsPassed);
             if (h == 0)
             {
                 h = 1;
