@@ -113,7 +113,6 @@ public static class Scenes
 		m.bgSnd.AddComponent<AudioSource> ();
 		GameObject prefabs = Make ("prefabs", ui, false);
 		m.levelObj = Make ("level", prefabs, true, -2400);
-		Make ("lock", m.levelObj);
 		Label ("lvltxt", m.levelObj);
 
 		m.mainscr = Make ("mainscr", ui);

@@ -22,11 +22,8 @@ public class GenrateSprakes : MonoBehaviour {
 		if (collision.gameObject.tag == "Player")
 		{
 			ContactPoint contact = collision.contacts[0];
-			Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
 			Vector3 pos = contact.point;
-			// Only the contact position is used; the computed rotation is ignored and the effect
-			// spawns unrotated.
-			temp = Instantiate(sparks, new Vector3(pos.x,pos.y,pos.z) , Quaternion.identity) as GameObject;
+			temp = Instantiate(sparks, pos, Quaternion.identity) as GameObject;
             StartCoroutine("off", temp);
 
         }

@@ -145,17 +145,17 @@ public class NewBehaviourScript1 : MonoBehaviour {
     {
         if(PatterCheck.checkpointsPassed == 0)
         {
-            car.transform.localPosition = new Vector3(pos1.transform.localPosition.x, pos1.transform.localPosition.y, pos1.transform.localPosition.z);
+            car.transform.localPosition = pos1.transform.localPosition;
             car.transform.localRotation = Quaternion.Euler(0f, -43.7536f, 0f);
         }
        else if (PatterCheck.checkpointsPassed == 1)
         {
-            car.transform.localPosition = new Vector3(pos2.transform.localPosition.x, pos2.transform.localPosition.y, pos2.transform.localPosition.z);
+            car.transform.localPosition = pos2.transform.localPosition;
             car.transform.localRotation = Quaternion.Euler(0f, 80.88193f, 0f);
         }
        else if (PatterCheck.checkpointsPassed == 2)
         {
-            car.transform.localPosition = new Vector3(pos3.transform.localPosition.x, pos3.transform.localPosition.y, pos3.transform.localPosition.z);
+            car.transform.localPosition = pos3.transform.localPosition;
             car.transform.localRotation = Quaternion.Euler(0f, -137.828f, 0f);
         }
     }
@@ -250,8 +250,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
         }
 
         
-        float time = startTime;
-        int roundingTime = Mathf.RoundToInt(time);
+        int roundingTime = Mathf.RoundToInt(startTime);
             
         string stars = string.Empty;
         // Random.Range(1, 3) yields only 1 or 2.
@@ -323,10 +322,6 @@ public class NewBehaviourScript1 : MonoBehaviour {
             if (i < splitArry.Length - 1)
             {
                 result += "|";
-            }
-            else
-            {
-                result = result;
             }
         }
         Debug.Log("result" + result);
@@ -416,13 +411,12 @@ public class NewBehaviourScript1 : MonoBehaviour {
         // single run per race.
         if (PatterCheck.checkpointsPassed >= 3 && finishShown == 0)
         {
-            float a = baseTime;
             odometer2.SetActive(false);
            
             // The stored score is shown divided by ten, with integer division, for example 47
             // gives 4.
             Coins.text = string.Empty + (score/10);
-            BestTime.text = "Your Time is " + a.ToString();
+            BestTime.text = "Your Time is " + baseTime.ToString();
             BestTime.text = "Player Rank " + PlayerPrefs.GetInt("playerpos");
             Player1Time.text = "AI PowerBoat_1 Rank " + PlayerPrefs.GetInt("car1pos");
             if (PlayerPrefs.GetInt("playerpos") == 3)
@@ -437,18 +431,18 @@ public class NewBehaviourScript1 : MonoBehaviour {
                            
             // hscore only changes when the new time is larger. The first finish seeds both hscore
             // and hscore2; a later one stores a time above hscore2.
-            if (PlayerPrefs.GetFloat("hscore") < a)
+            if (PlayerPrefs.GetFloat("hscore") < baseTime)
             {
                 if(PlayerPrefs.GetInt("FirstTime")==0)
                 {
-                    PlayerPrefs.SetFloat("hscore2", a);
-                    PlayerPrefs.SetFloat("hscore", a);
+                    PlayerPrefs.SetFloat("hscore2", baseTime);
+                    PlayerPrefs.SetFloat("hscore", baseTime);
                     PlayerPrefs.SetInt("FirstTime", 1);
                     
                 }
-                else if(PlayerPrefs.GetFloat("hscore2")<a)
+                else if(PlayerPrefs.GetFloat("hscore2")<baseTime)
                 {                    
-                    PlayerPrefs.SetFloat("hscore", a);
+                    PlayerPrefs.SetFloat("hscore", baseTime);
                 }
             }
             

@@ -111,7 +111,7 @@ public class cube3 : MonoBehaviour {
 			Debug.Log("patter 2 is " + PatterCheck.pattern2);
 			Debug.Log("patter 3 is " + PatterCheck.pattern3);
 			checkit();
-		ptChk.GetComponent<PatterCheck>().lastPoint.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z) ;
+		ptChk.GetComponent<PatterCheck>().lastPoint.transform.position = gameObject.transform.position;
 		playerIn = 0;
 		}
 

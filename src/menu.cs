@@ -99,7 +99,6 @@ public class menu : MonoBehaviour
 			lvl.SetActive(true);
 			// The path lookup only finds the right child while no other object shares the copy's
 			// name.
-			GameObject lck = GameObject.Find(lvl.name+"/lock");
 			GameObject txt = GameObject.Find(lvl.name+"/lvltxt");
 			txt.GetComponent<UILabel>().text = "LEVEL "+(i+1).ToString();
 		}

@@ -224,7 +224,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -255,22 +254,6 @@ namespace UnityEngine
 		{
 			double half = degrees * Math.PI / 360, s = Math.Sin (half);
 			return new Quaternion ((float)(ax * s), (float)(ay * s), (float)(az * s), (float)Math.Cos (half));
-		}
-
-		/// <summary>The shortest turn that takes the direction from onto to.</summary>
-		public static Quaternion FromToRotation (Vector3 from, Vector3 to)
-		{
-			double lf = Math.Sqrt (from.x * from.x + from.y * from.y + from.z * from.z);
-			double lt = Math.Sqrt (to.x * to.x + to.y * to.y + to.z * to.z);
-			double cx = from.y * to.z - from.z * to.y, cy = from.z * to.x - from.x * to.z, cz = from.x * to.y - from.y * to.x;
-			double w = lf * lt + from.x * to.x + from.y * to.y + from.z * to.z;
-			if (w < 1e-6 * lf * lt) {
-				// Opposite directions: half a turn about any axis square to from.
-				w = 0;
-				if (Math.Abs (from.x) > Math.Abs (from.z)) { cx = -from.y; cy = from.x; cz = 0; } else { cx = 0; cy = -from.z; cz = from.y; }
-			}
-			double n = Math.Sqrt (cx * cx + cy * cy + cz * cz + w * w);
-			return new Quaternion ((float)(cx / n), (float)(cy / n), (float)(cz / n), (float)(w / n));
 		}
 	}
 
@@ -372,7 +355,7 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 	}
 
 	public class Collision
@@ -527,10 +510,10 @@ namespace UnityEngine
 			Send (b, message, a.GetComponent<Collider> ());
 		}
 
-		/// <summary>The contact is at b, facing up.</summary>
+		/// <summary>The contact is at b.</summary>
 		public static void Collide (GameObject a, GameObject b, bool enter)
 		{
-			ContactPoint[] contacts = { new ContactPoint { point = b.transform.position, normal = Vector3.up } };
+			ContactPoint[] contacts = { new ContactPoint { point = b.transform.position } };
 			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
 			Send (a, message, new Collision { gameObject = b, contacts = contacts });
 			Send (b, message, new Collision { gameObject = a, contacts = contacts });
