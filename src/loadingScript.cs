@@ -23,8 +23,8 @@ public class loadingScript : MonoBehaviour {
 
 	void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on during loading.
-		Screen.sleepTimeout = -1;
+		// The screen stays on during loading.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		count= 0;
 		Debug.Log("The level text is ::: "+perLabel.text);
 		async = Application.LoadLevelAsync ("gameScene");

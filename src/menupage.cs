@@ -68,7 +68,7 @@ public class menupage : MonoBehaviour
 	void Update()
 	{
 		// Set every frame, so the screen never sleeps while the menu is up.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if(PlayerPrefs.GetInt("music") == 0)
 		{
 			bgSnd.GetComponent<AudioSource>().enabled = false;
