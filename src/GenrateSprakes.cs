@@ -7,7 +7,6 @@ using System.Collections;
 /// </summary>
 public class GenrateSprakes : MonoBehaviour {
 	public GameObject sparks;
-	GameObject temp;
 
 	void Start () {
 	
@@ -23,7 +22,7 @@ public class GenrateSprakes : MonoBehaviour {
 		{
 			ContactPoint contact = collision.contacts[0];
 			Vector3 pos = contact.point;
-			temp = Instantiate(sparks, pos, Quaternion.identity) as GameObject;
+			GameObject temp = Instantiate(sparks, pos, Quaternion.identity) as GameObject;
             StartCoroutine("off", temp);
 
         }
